@@ -16,6 +16,11 @@ namespace AutoCADColor
         public virtual extern short Run();
     }
 
+    [ComImport, Guid("8BDA826D-430C-11D2-8D22-0060B0CDE437"), CoClass(typeof(AcadColorDlgClass))]
+    public interface AcadColorDlg : IAcadColorDlg
+    {
+    }
+
     /// <summary>
     /// The source interface string is a double-NUL-terminated list, the form ComSourceInterfaces
     /// expects; the event interface name must match _DAcadColorEvents exactly.
@@ -53,6 +58,27 @@ namespace AutoCADColor
         public virtual extern void SetACIColor([In] short nIndex, [In, ComAliasName("stdole.OLE_COLOR")] uint color);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(7)]
         public virtual extern void SetSelColorIndex([In] short nIndex);
+
+        // Events
+        public virtual extern event _DAcadColorEvents_OnSelChangeEventHandler OnSelChange;
+        public virtual extern event _DAcadColorEvents_OtherSelectedEventHandler OtherSelected;
+    }
+
+    [ComImport, Guid("90EC9091-E3E2-11D0-8E1B-0020AF426078"), CoClass(typeof(AcadColorClass))]
+    public interface AcadColor : _DAcadColor, _DAcadColorEvents_Event
+    {
+    }
+
+    /// <summary>
+    /// The runtime reads ComEventInterface to find the provider that joins these events to the
+    /// control's connection point.
+    /// </summary>
+    [ComVisible(false), ComEventInterface(typeof(_DAcadColorEvents), typeof(_DAcadColorEvents_EventProvider)), TypeLibType((short) 0x10)]
+    public interface _DAcadColorEvents_Event
+    {
+        // Events
+        event _DAcadColorEvents_OnSelChangeEventHandler OnSelChange;
+        event _DAcadColorEvents_OtherSelectedEventHandler OtherSelected;
     }
 
     /// <summary>
