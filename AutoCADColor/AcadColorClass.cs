@@ -8,7 +8,7 @@ namespace AutoCADColor
     /// The COM class id binds this type to the registered dialog, so the control must be registered
     /// on the machine before the class can be created.
     /// </summary>
-    [TypeLibType((short) 2), Guid("8BDA826E-430C-11D2-8D22-0060B0CDE437"), ComImport, ClassInterface(ClassInterfaceType.None)]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate), Guid("8BDA826E-430C-11D2-8D22-0060B0CDE437"), ComImport, ClassInterface(ClassInterfaceType.None)]
     public class AcadColorDlgClass : IAcadColorDlg, AcadColorDlg
     {
         // Methods
@@ -25,7 +25,7 @@ namespace AutoCADColor
     /// The source interface string is a double-NUL-terminated list, the form ComSourceInterfaces
     /// expects; the event interface name must match _DAcadColorEvents exactly.
     /// </summary>
-    [TypeLibType((short) 34), Guid("90EC9093-E3E2-11D0-8E1B-0020AF426078"), ComSourceInterfaces("AutoCADColor._DAcadColorEvents\0\0"), ClassInterface((short) 0), ComImport]
+    [TypeLibType(TypeLibTypeFlags.FCanCreate | TypeLibTypeFlags.FControl), Guid("90EC9093-E3E2-11D0-8E1B-0020AF426078"), ComSourceInterfaces("AutoCADColor._DAcadColorEvents\0\0"), ClassInterface(ClassInterfaceType.None), ComImport]
     public class AcadColorClass : _DAcadColor, AcadColor, _DAcadColorEvents_Event
     {
         // Methods
@@ -54,7 +54,7 @@ namespace AutoCADColor
         public virtual extern void SetByBlockColor([In, ComAliasName("stdole.OLE_COLOR")] uint color);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(11)]
         public virtual extern bool SetColorDialog([In, Out] ref short nColor, [In] bool bAllowMetaColor, [In] short nCurLayerColor);
-        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(0x10)]
+        [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(16)]
         public virtual extern void SetACIColor([In] short nIndex, [In, ComAliasName("stdole.OLE_COLOR")] uint color);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(7)]
         public virtual extern void SetSelColorIndex([In] short nIndex);
@@ -73,7 +73,7 @@ namespace AutoCADColor
     /// The runtime reads ComEventInterface to find the provider that joins these events to the
     /// control's connection point.
     /// </summary>
-    [ComVisible(false), ComEventInterface(typeof(_DAcadColorEvents), typeof(_DAcadColorEvents_EventProvider)), TypeLibType((short) 0x10)]
+    [ComVisible(false), ComEventInterface(typeof(_DAcadColorEvents), typeof(_DAcadColorEvents_EventProvider)), TypeLibType(TypeLibTypeFlags.FHidden)]
     public interface _DAcadColorEvents_Event
     {
         // Events
@@ -85,7 +85,7 @@ namespace AutoCADColor
     /// Dispatch-only event interface, so calls come in by DispId and the DispIds must match the
     /// type library rather than member order.
     /// </summary>
-    [TypeLibType(0x1000), Guid("90EC9092-E3E2-11D0-8E1B-0020AF426078"), ComImport, InterfaceType((short) 2)]
+    [TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("90EC9092-E3E2-11D0-8E1B-0020AF426078"), ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch)]
     public interface _DAcadColorEvents
     {
         // Events
@@ -99,7 +99,7 @@ namespace AutoCADColor
     /// Dispatch-only interface, so every call binds by DispId; changing a DispId here breaks the
     /// call even when the name stays the same.
     /// </summary>
-    [ComImport, TypeLibType(0x1010), InterfaceType((short) 2), Guid("90EC9091-E3E2-11D0-8E1B-0020AF426078")]
+    [ComImport, TypeLibType(TypeLibTypeFlags.FDispatchable | TypeLibTypeFlags.FHidden), InterfaceType(ComInterfaceType.InterfaceIsIDispatch), Guid("90EC9091-E3E2-11D0-8E1B-0020AF426078")]
     public interface _DAcadColor
     {
         // Methods
@@ -124,13 +124,13 @@ namespace AutoCADColor
         void SetByBlockColor([In, ComAliasName("stdole.OLE_COLOR")] uint color);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(11)]
         bool SetColorDialog([In, Out] ref short nColor, [In] bool bAllowMetaColor, [In] short nCurLayerColor);
-        [DispId(0x10), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
+        [DispId(16), MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall)]
         void SetACIColor([In] short nIndex, [In, ComAliasName("stdole.OLE_COLOR")] uint color);
         [MethodImpl(MethodImplOptions.PreserveSig | MethodImplOptions.InternalCall), DispId(7)]
         void SetSelColorIndex([In] short nIndex);
     }
 
-    [ComImport, InterfaceType((short) 2), TypeLibType((short) 0x1000), Guid("8BDA826D-430C-11D2-8D22-0060B0CDE437")]
+    [ComImport, InterfaceType(ComInterfaceType.InterfaceIsIDispatch), TypeLibType(TypeLibTypeFlags.FDispatchable), Guid("8BDA826D-430C-11D2-8D22-0060B0CDE437")]
     public interface IAcadColorDlg
     {
         // Methods
