@@ -171,13 +171,13 @@ namespace AutoCADColor
         /// COM calls this when the control raises selection change; with no handler attached the
         /// event is dropped, so firing before subscription is harmless.
         /// </summary>
-        public void OnSelChange(int a, int b)
+        public void OnSelChange(int wParam, int lParam)
         {
             // Only one delegate is held per event, so any combining of several subscribers has to
             // happen before the delegate is stored here.
             if (this.m_OnSelChangeDelegate != null)
             {
-                this.m_OnSelChangeDelegate(a, b);
+                this.m_OnSelChangeDelegate(wParam, lParam);
             }
         }
 

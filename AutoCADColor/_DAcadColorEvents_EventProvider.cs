@@ -25,7 +25,7 @@ namespace AutoCADColor
 			m_ConnectionPointContainer.FindConnectionPoint(
 			                    ref referenceToIID__DAcadColorEvents, out pCP);
 
-			m_ConnectionPoint = (IConnectionPoint) pCP;
+			m_ConnectionPoint = pCP;
 
 			m_aEventSinkHelpers = new ArrayList();
 		}
